@@ -62,11 +62,9 @@ namespace PDF2CSV
 					List<string> keys = LeeIni.GetKeys("./pdf2csv.ini", "COLUMNAS_DETALLE");
 					List<string> keysHeader = LeeIni.GetKeys("./pdf2csv.ini", "ENCABEZADO");
 					//AGREGA CABECERAS
+					_BODY.Clear();
 					foreach (string Col in keys)
 					{
-						// _BODY is static and shared. It starts with the column-name header line
-						// and is cleared only after a successful write, so after an error the next
-						// file's CSV also carries the leftover content.
 						if (_BODY.Length == 0)
 							_BODY.Append(Col);
 						else
@@ -178,9 +176,9 @@ namespace PDF2CSV
 				if (dtRe.Columns.Count > 0)
 					first = false;
 				int i = 0;
-				// A fixed size of 9 means more than nine COLUMNAS_DETALLE keys throws. Columns are
-				// added only on the first row, whose values set the column order.
-				string[] dets = new string[9];
+				// One value per COLUMNAS_DETALLE key. Columns are added only on the first row,
+				// whose values set the column order.
+				string[] dets = new string[keys.Count];
 				foreach (string key in keys)
 				{
 					KEY_ACTUAL = key;
