@@ -37,10 +37,11 @@ namespace PDF2CSV
 			foreach (string renglon in File.ReadAllLines(archivo))
 			{
 				string linea = renglon.Trim();
+				int igual = linea.IndexOf('=');
 				if (linea.StartsWith("[") && linea.EndsWith("]"))
 					enSeccion = linea.Substring(1, linea.Length - 2).Trim().Equals(seccion, System.StringComparison.OrdinalIgnoreCase);
-				else if (enSeccion && !linea.StartsWith(";") && linea.IndexOf('=') > 0)
-					pares.Add(new KeyValuePair<string, string>(linea.Substring(0, linea.IndexOf('=')).Trim(), linea.Substring(linea.IndexOf('=') + 1).Trim()));
+				else if (enSeccion && !linea.StartsWith(";") && igual > 0)
+					pares.Add(new KeyValuePair<string, string>(linea.Substring(0, igual).Trim(), linea.Substring(igual + 1).Trim()));
 			}
 			return pares;
 		}

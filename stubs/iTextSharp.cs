@@ -1,6 +1,5 @@
 // Stand-in for the iTextSharp library (not served by NuGet here): only the members that
 // LeePDF calls. Opening the PDF and extracting its text are handed on to PdfPig.
-using System;
 using UglyToad.PdfPig;
 using UglyToad.PdfPig.DocumentLayoutAnalysis.TextExtractor;
 
