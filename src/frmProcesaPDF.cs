@@ -120,11 +120,12 @@ namespace PDF2CSV
 					rtxtDetalles.Refresh();
 					//LIMPIA EL BODY
 					_BODY.Clear();
-					// Removes the processed file's line from the box. The + 2 assumes a "\r\n"
-					// separator, matching how BtnDialogPDFClick appends the names.
+					// Removes the processed file's line from the box.
 					if (filePDF.Lines.Count() > 1)
 					{
-						filePDF.Text = filePDF.Text.Remove(0, filePDF.Lines[0].Length + 2);
+						List<string> pendientes = filePDF.Lines.ToList();
+						pendientes.Remove(archivo);
+						filePDF.Lines = pendientes.ToArray();
 					}
 					else
 					{
@@ -226,14 +227,13 @@ namespace PDF2CSV
 			foreach (string linea in res)
 			{
 				// Exact whole-line match. Counting starts on the matching line, so pos 0 returns
-				// the tag line itself and pos 2 returns the second line after it. For pos 0 with
-				// no match, the first line of the text is returned. Otherwise a missing tag gives
-				// "".
+				// the tag line itself and pos 2 returns the second line after it. A missing tag
+				// gives "".
 				if (linea.Equals(buscar))
 				{
 					IniReader = true;
 				}
-				if (y == pos)
+				if (IniReader && y == pos)
 					return linea;
 				if (IniReader == true)
 					y++;
@@ -440,10 +440,11 @@ namespace PDF2CSV
 				if (sombra)
 				{
 					// A row is emitted only after a separator has been seen. Lines before the
-					// first separator carry into the next row's slots, and v_out is never cleared,
-					// so stale values from a longer earlier row remain. More than 10 lines without
+					// first separator carry into the next row's slots, and v_out is cleared after
+					// each row, so no value of a longer earlier row remains. More than 10 lines without
 					// a separator overflow v_out.
 					dt.Rows.Add(v_out);
+					Array.Clear(v_out, 0, v_out.Length);
 					sombra = false;
 					y = 0;
 				}
@@ -457,22 +458,27 @@ namespace PDF2CSV
 			PdfReader reader = new PdfReader(nameFile);
 			string pdfText = string.Empty;
 			string outputFileName = Path.GetFileNameWithoutExtension(nameFile);
-			// iText pages are 1-based. Page texts are concatenated without a separator.
-			for (int i = 1; i <= reader.NumberOfPages; i++)
+			try
 			{
-				ITextExtractionStrategy strategy = new SimpleTextExtractionStrategy();
-				string text = PdfTextExtractor.GetTextFromPage(reader, i, strategy);
-				// Default to UTF-8 round-trip. Characters the system code page cannot represent
-				// become '?'.
-				text = Encoding.UTF8.GetString(Encoding.Convert(
-					Encoding.Default,
-					Encoding.UTF8,
-					Encoding.Default.GetBytes(text)
-				));
-				//SE EXTRAE EL DETALLE DEL DOCUMENTO
-				pdfText += text;
+				// iText pages are 1-based. Page texts are concatenated without a separator.
+				for (int i = 1; i <= reader.NumberOfPages; i++)
+				{
+					ITextExtractionStrategy strategy = new SimpleTextExtractionStrategy();
+					string text = PdfTextExtractor.GetTextFromPage(reader, i, strategy);
+					// UTF-8 round-trip, which keeps every character.
+					text = Encoding.UTF8.GetString(Encoding.Convert(
+						Encoding.UTF8,
+						Encoding.UTF8,
+						Encoding.UTF8.GetBytes(text)
+					));
+					//SE EXTRAE EL DETALLE DEL DOCUMENTO
+					pdfText += text;
+				}
 			}
-			reader.Close();
+			finally
+			{
+				reader.Close();
+			}
 			return pdfText;
 		}
 		#endregion
@@ -484,8 +490,8 @@ namespace PDF2CSV
 		/// <param name="nameFile">Directorio y nombre del archivo a salvar la información indicada.</param>
 		public static void escribeArchivo(string linea, string nameFile)
 		{
-			// Overwrites nameFile each call, so the log keeps only the latest message.
-			StreamWriter file = new StreamWriter(nameFile);
+			// Appends to nameFile, so the log keeps every message.
+			StreamWriter file = new StreamWriter(nameFile, true);
 			file.WriteLine(linea);
 			file.Close();
 		}

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -48,12 +49,12 @@ namespace PDF2CSV.Tests
 		}
 
 		[Fact]
-		public void StrsplitAlignsItemsOfThreeAndFourLinesOnTheSeparator()
+		public void StrsplitAlignsItemsOnTheSeparatorAndKeepsNothingOfALongerItem()
 		{
-			var filas = frmProcesaPDF.strsplit("1\nA\nUNO\nDOS\nSEP\n1 2 3\n2\nB\nTRES\nSEP\n4 5 6\n", new[] { "SEP" }, null, 1).Rows;
-			Assert.Equal(2, filas.Count);
-			Assert.Equal(new object[] { "1", "A", "UNO", "DOS", "SEP", "1 2 3" }, filas[0].ItemArray.Take(6));
-			Assert.Equal(new object[] { "2", "B", "TRES", "", "SEP", "4 5 6" }, filas[1].ItemArray.Take(6));
+			var filas = frmProcesaPDF.strsplit("0\nZ\nX\nY\nW\nSEP\n0 0 0\n1\nA\nUNO\nDOS\nSEP\n1 2 3\n2\nB\nTRES\nSEP\n4 5 6\n", new[] { "SEP" }, null, 1).Rows;
+			Assert.Equal(3, filas.Count);
+			Assert.Equal(new object[] { "1", "A", "UNO", "DOS", "SEP", "1 2 3", DBNull.Value, DBNull.Value }, filas[1].ItemArray.Take(8));
+			Assert.Equal(new object[] { "2", "B", "TRES", "", "SEP", "4 5 6" }, filas[2].ItemArray.Take(6));
 		}
 
 		static string Funcion(string clave, string valor, string funcion)
