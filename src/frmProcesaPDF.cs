@@ -79,7 +79,6 @@ namespace PDF2CSV
 					rtxtDetalles.AppendText("\r\nExtrayendo Información de Encabezado del Documento...");
 					rtxtDetalles.Refresh();
 					//OBTIENE ENCABEZADO DE DOCUMENTO
-					DataTable encab = new DataTable();
 					foreach (string headKey in keysHeader)
 					{
 						string headKeyVal = LeeIni.GetValue("./pdf2csv.ini", "ENCABEZADO", headKey, "");
@@ -197,8 +196,7 @@ namespace PDF2CSV
 						_VALOR = detalle_val[ini[0]].ToString();
 						_VALOR_F = ini[1];
 						string[] llamadaFuncion = _VALOR_F.Split('.');
-						int a = llamadaFuncion.Length;
-						if (a >= 2)
+						if (llamadaFuncion.Length >= 2)
 						{
 							for (int i2 = 1; i2 < llamadaFuncion.Length; i2++)
 							{
@@ -457,7 +455,6 @@ namespace PDF2CSV
 		{
 			PdfReader reader = new PdfReader(nameFile);
 			string pdfText = string.Empty;
-			string outputFileName = Path.GetFileNameWithoutExtension(nameFile);
 			try
 			{
 				// iText pages are 1-based. Page texts are concatenated without a separator.
@@ -541,7 +538,7 @@ namespace PDF2CSV
 							await generaIxnoto(archivo);
 							break;
 						default:
-							DialogResult dialogResult = MessageBox.Show("Debe de Seleccionar un tipo de archivo", "Error", MessageBoxButtons.YesNo);
+							MessageBox.Show("Debe de Seleccionar un tipo de archivo", "Error", MessageBoxButtons.YesNo);
 							break;
 					}
 				}
