@@ -462,12 +462,6 @@ namespace PDF2CSV
 				{
 					ITextExtractionStrategy strategy = new SimpleTextExtractionStrategy();
 					string text = PdfTextExtractor.GetTextFromPage(reader, i, strategy);
-					// UTF-8 round-trip, which keeps every character.
-					text = Encoding.UTF8.GetString(Encoding.Convert(
-						Encoding.UTF8,
-						Encoding.UTF8,
-						Encoding.UTF8.GetBytes(text)
-					));
 					//SE EXTRAE EL DETALLE DEL DOCUMENTO
 					pdfText += text;
 				}
