@@ -407,7 +407,7 @@ namespace PDF2CSV
 			int y = 0;
 			string[] v_out = new string[10];
 			DataTable dt = new DataTable();
-			for (int z = 0; z < 10; z++)
+			for (int z = 0; z < v_out.Length; z++)
 			{
 				dt.Columns.Add(z.ToString(), typeof(string));
 			}
