@@ -217,9 +217,9 @@ namespace PDF2CSV
 			return dtRe;
 		}
 
-		public static string getValTxt(string InFile, string buscar, int pos)
+		public static string getValTxt(string texto, string buscar, int pos)
 		{
-			List<string> res = InFile.Split('\n').ToList();
+			List<string> res = texto.Split('\n').ToList();
 			int y = 0;
 			bool IniReader = false;
 			foreach (string linea in res)
@@ -403,7 +403,7 @@ namespace PDF2CSV
 		public static DataTable strsplit(string valor, string[] ini, List<string> keys, int addLineas)
 		{
 			string[] data = valor.Split('\n');
-			bool sombra = false;
+			bool separadorLeido = false;
 			int y = 0;
 			string[] v_out = new string[10];
 			DataTable dt = new DataTable();
@@ -415,7 +415,7 @@ namespace PDF2CSV
 			{
 				if (data[x].Equals(ini[0]))
 				{
-					sombra = true;
+					separadorLeido = true;
 					for (int i = 0; i < addLineas; i++)
 					{
 						v_out[y] = "";
@@ -435,7 +435,7 @@ namespace PDF2CSV
 				}
 				v_out[y] = data[x];
 				y = y + 1;
-				if (sombra)
+				if (separadorLeido)
 				{
 					// A row is emitted only after a separator has been seen. Lines before the
 					// first separator carry into the next row's slots, and v_out is cleared after
@@ -443,7 +443,7 @@ namespace PDF2CSV
 					// a separator overflow v_out.
 					dt.Rows.Add(v_out);
 					Array.Clear(v_out, 0, v_out.Length);
-					sombra = false;
+					separadorLeido = false;
 					y = 0;
 				}
 			}
